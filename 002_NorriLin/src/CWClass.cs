@@ -1,0 +1,23 @@
+using System;
+
+namespace NorriLin
+{
+    class CWClass
+    {
+        ClassLibrary_Firebase.FirebaseClass FireBaseClass = new ClassLibrary_Firebase.FirebaseClass();
+
+
+        /// <summary>
+        /// Copies only the address and lock flag from the Firebase result. Any exception from the
+        /// call reaches the caller.
+        /// </summary>
+        public async System.Threading.Tasks.Task<AppConfigModel> ApplicationdataGetAsync()
+        {
+            var re = await FireBaseClass.appconfigGet();
+            return new AppConfigModel { BaseSiteAddress = re.BaseSiteAddress, IsLocked = re.IsLocked };
+        }
+
+
+
+    }
+}

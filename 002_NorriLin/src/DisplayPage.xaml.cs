@@ -1,0 +1,76 @@
+using System;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace NorriLin
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class DisplayPage : ContentPage
+    {
+        public DisplayPage()
+        {
+            InitializeComponent();
+            loadsite();
+
+
+
+        }
+        /// <summary>
+        /// Async void with nothing awaiting it, so failures must be caught here rather than by the
+        /// constructor.
+        /// </summary>
+        private async void loadsite()
+        {
+            CWClass Cl = new CWClass();
+
+            try
+            {
+                var re = await Cl.ApplicationdataGetAsync();
+                // Whitespace around the stored address is removed before it becomes the page
+                // source.
+                Webview1.Source= re.BaseSiteAddress.Trim();
+                // The spinner turned on in XAML stops only after the source is set. The catch path
+                // leaves it running.
+                RefreshView_Page.IsRefreshing = false;
+            }
+            catch (Exception Ex)
+            {
+                await DisplayAlert("Error..!", "Please Check Internet Connection...!", "Close");
+            }
+            
+        }
+
+        private void RefreshView_Refreshing(object sender, EventArgs e)
+        {
+            Webview1.Reload();
+            // Cleared right away because Reload returns without waiting for the page to finish.
+            RefreshView_Page.IsRefreshing = false;
+        }
+
+        /// <summary>
+        /// Returning true consumes the back press, so web history is walked before the page closes.
+        /// </summary>
+        protected override bool OnBackButtonPressed()
+        {
+            if (Webview1.CanGoBack)
+            {
+                Webview1.GoBack();
+                return true;
+            }
+            else
+            {
+                return false;
+            }
+        }
+
+        private void Webview1_Navigating(object sender, WebNavigatingEventArgs e)
+        {
+
+        }
+
+        private async void Webview1_Navigated(object sender, WebNavigatedEventArgs e)
+        {
+
+        }
+    }
+}
