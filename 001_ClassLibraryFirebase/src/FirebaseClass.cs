@@ -21,7 +21,7 @@ namespace ClassLibrary_Firebase
             IFirebaseConfig config = new FirebaseConfig
             {
                 AuthSecret = FirebaseSecret,
-                BasePath = BasePath
+                BasePath = System.Environment.GetEnvironmentVariable("FIREBASE_BASE_PATH") ?? BasePath
             };
 
             _client = new FirebaseClient(config);
