@@ -1,6 +1,4 @@
-// Stand-in for the Firebase realtime database (none can be had here): it stores the JSON body of a
-// PUT under its path and answers a GET with what is stored there, or null when nothing is.
-using System;
+// Stand-in for the Firebase realtime database: stores a PUT's JSON under its path, GET answers it or null.
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
@@ -13,7 +11,6 @@ public static class FirebaseServer
     private static void Main(string[] args)
     {
         Start(args[0]);
-        Console.WriteLine($"listening on {args[0]}");
         Thread.Sleep(Timeout.Infinite);
     }
 
