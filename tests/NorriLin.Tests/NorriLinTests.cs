@@ -1,4 +1,6 @@
 using System;
+using System.Diagnostics;
+using System.IO;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
@@ -11,7 +13,8 @@ using Xunit;
 
 public class NorriLinTests
 {
-    // Points FirebaseClass at a free loopback port, with the server stand-in listening there or not.
+    private const string Started = "title DradeRo\nspinner on\nweb NewPage https://example.org/\nspinner off\n";
+
     private static string Address(bool serve = true)
     {
         var probe = new TcpListener(IPAddress.Loopback, 0);
@@ -22,6 +25,18 @@ public class NorriLinTests
             FirebaseServer.Start(address);
         Environment.SetEnvironmentVariable("FIREBASE_BASE_PATH", address);
         return address;
+    }
+
+    private static string Run(string actions, string record = "{\"BaseSiteAddress\":\" https://example.org/ \"}")
+    {
+        var address = Address(record != null);
+        if (record != null)
+            new HttpClient().PutAsync($"{address}/AppConfigData.json", new StringContent(record)).Wait();
+        var device = Path.Combine(AppContext.BaseDirectory, "Device.dll");
+        using var process = Process.Start(new ProcessStartInfo("dotnet", device) { RedirectStandardInput = true, RedirectStandardOutput = true });
+        process.StandardInput.Write(actions);
+        process.StandardInput.Close();
+        return process.StandardOutput.ReadToEnd();
     }
 
     [Fact]
@@ -46,4 +61,22 @@ public class NorriLinTests
         Address(serve: false);
         await Assert.ThrowsAsync<HttpRequestException>(() => new CWClass().ApplicationdataGetAsync());
     }
+
+    [Fact]
+    public void StartShowsTheTrimmedAddress() => Assert.Equal(Started, Run(""));
+
+    [Theory]
+    [InlineData("null")]
+    [InlineData(null)]
+    public void StartWithoutRecordOrServerAlerts(string record) =>
+        Assert.Equal("title DradeRo\nspinner on\nalert Error..! | Please Check Internet Connection...! | Close\n", Run("", record));
+
+    [Fact]
+    public void PullReloadsAndStopsTheSpinner() =>
+        Assert.Equal(Started + "spinner on\nweb Refresh https://example.org/\nspinner off\n", Run("pull\n"));
+
+    [Fact]
+    public void BackWalksTheHistoryThenFinishes() =>
+        Assert.Equal(Started + "web NewPage https://example.org/next\nweb Back https://example.org/\nfinish\n",
+            Run("tap https://example.org/next\nback\nback\n"));
 }
