@@ -1,12 +1,16 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
 using System.Threading.Tasks;
 using ClassLibrary_Firebase;
 using NorriLin;
+using NorriLin.Views;
+using Rg.Plugins.Popup.Animations;
+using Xamarin.Forms;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -79,4 +83,26 @@ public class NorriLinTests
     public void BackWalksTheHistoryThenFinishes() =>
         Assert.Equal(Started + "web NewPage https://example.org/next\nweb Back https://example.org/\nfinish\n",
             Run("tap https://example.org/next\nback\nback\n"));
+
+    [Fact]
+    public void AboutLearnMoreOpensTheQuickstart()
+    {
+        Forms.Init(new Android.App.Activity(), null);
+        new App();
+        var page = new AboutPage();
+        var output = new StringWriter();
+        Console.SetOut(output);
+        page.Descendants().OfType<Button>().Single().Command.Execute(null);
+        Assert.Equal(("About", "open https://aka.ms/xamarin-quickstart\n"), (page.Title, output.ToString()));
+    }
+
+    [Fact]
+    public void LoadingViewIsAScalingPopupWithASpinner()
+    {
+        var view = new LoadingView();
+        var scale = (ScaleAnimation)view.Animation;
+        Assert.Equal((1.2, 0.8, 400u, 300u, Easing.SinOut, Easing.SinIn, MoveAnimationOptions.Center, MoveAnimationOptions.Center),
+            (scale.ScaleIn, scale.ScaleOut, scale.DurationIn, scale.DurationOut, scale.EasingIn, scale.EasingOut, scale.PositionIn, scale.PositionOut));
+        Assert.True(view.Descendants().OfType<ActivityIndicator>().Single().IsRunning);
+    }
 }
