@@ -27,7 +27,7 @@ namespace ClassLibrary_Firebase
             _client = new FirebaseClient(config);
         }
 
-        public async void appconfig(AppConfigModel todo)
+        public async Task appconfig(AppConfigModel todo)
         {
             // Overwrites the entire record at this fixed key, so any field left unset is replaced.
             await _client.SetAsync("AppConfigData", todo);

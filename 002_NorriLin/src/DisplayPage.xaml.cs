@@ -29,21 +29,20 @@ namespace NorriLin
                 // Whitespace around the stored address is removed before it becomes the page
                 // source.
                 Webview1.Source= re.BaseSiteAddress.Trim();
-                // The spinner turned on in XAML stops only after the source is set. The catch path
-                // leaves it running.
-                RefreshView_Page.IsRefreshing = false;
             }
             catch (Exception Ex)
             {
                 await DisplayAlert("Error..!", "Please Check Internet Connection...!", "Close");
             }
+            // The spinner turned on in XAML stops after the source is set or the alert is closed.
+            RefreshView_Page.IsRefreshing = false;
             
         }
 
         private void RefreshView_Refreshing(object sender, EventArgs e)
         {
-            Webview1.Reload();
-            // Cleared right away because Reload returns without waiting for the page to finish.
+            if (Webview1.Source == null) loadsite(); else Webview1.Reload();
+            // Cleared right away because the load returns without waiting for the page to finish.
             RefreshView_Page.IsRefreshing = false;
         }
 

@@ -29,7 +29,6 @@ public static class FirebaseServer
                 if (context.Request.HttpMethod == "PUT")
                     store[path] = new StreamReader(context.Request.InputStream).ReadToEnd();
                 var body = Encoding.UTF8.GetBytes(store.TryGetValue(path, out var json) ? json : "null");
-                context.Response.ContentType = "application/json";
                 context.Response.OutputStream.Write(body);
                 context.Response.Close();
             }

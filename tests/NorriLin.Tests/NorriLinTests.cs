@@ -48,10 +48,8 @@ public class NorriLinTests
     {
         Address();
         var firebase = new FirebaseClass();
-        firebase.appconfig(new ClassLibrary_Firebase.AppConfigModel { BaseSiteAddress = "https://example.org", IsLocked = true });
-        ClassLibrary_Firebase.AppConfigModel saved = null;
-        for (var i = 0; i < 100 && saved == null; i++)
-            saved = await firebase.appconfigGet();
+        await firebase.appconfig(new ClassLibrary_Firebase.AppConfigModel { BaseSiteAddress = "https://example.org", IsLocked = true });
+        var saved = await firebase.appconfigGet();
         Assert.Equal(("https://example.org", true), (saved.BaseSiteAddress, saved.IsLocked));
         var read = await new CWClass().ApplicationdataGetAsync();
         Assert.Equal(("https://example.org", true), (read.BaseSiteAddress, read.IsLocked));
@@ -64,6 +62,7 @@ public class NorriLinTests
         await Assert.ThrowsAsync<NullReferenceException>(() => new CWClass().ApplicationdataGetAsync());
         Address(serve: false);
         await Assert.ThrowsAsync<HttpRequestException>(() => new CWClass().ApplicationdataGetAsync());
+        await Assert.ThrowsAsync<HttpRequestException>(() => new FirebaseClass().appconfig(null));
     }
 
     [Fact]
@@ -72,8 +71,11 @@ public class NorriLinTests
     [Theory]
     [InlineData("null")]
     [InlineData(null)]
-    public void StartWithoutRecordOrServerAlerts(string record) =>
-        Assert.Equal("title DradeRo\nspinner on\nalert Error..! | Please Check Internet Connection...! | Close\n", Run("", record));
+    public void StartWithoutRecordOrServerAlertsAndPullRetries(string record)
+    {
+        const string alert = "alert Error..! | Please Check Internet Connection...! | Close\n";
+        Assert.Equal($"title DradeRo\nspinner on\n{alert}spinner off\nspinner on\nspinner off\n{alert}", Run("pull\n", record));
+    }
 
     [Fact]
     public void PullReloadsAndStopsTheSpinner() =>
