@@ -37,8 +37,7 @@ namespace ClassLibrary_Firebase
         {
             var res = await _client.GetAsync("AppConfigData");
             // Reads from the same fixed key the save method writes.
-            AppConfigModel data = res.ResultAs<AppConfigModel>();
-            return data;
+            return res.ResultAs<AppConfigModel>();
         }
 
     }

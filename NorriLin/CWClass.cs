@@ -13,8 +13,8 @@ namespace NorriLin
         /// </summary>
         public async System.Threading.Tasks.Task<AppConfigModel> ApplicationdataGetAsync()
         {
-            var re = await FireBaseClass.appconfigGet();
-            return new AppConfigModel { BaseSiteAddress = re.BaseSiteAddress, IsLocked = re.IsLocked };
+            var config = await FireBaseClass.appconfigGet();
+            return new AppConfigModel { BaseSiteAddress = config.BaseSiteAddress, IsLocked = config.IsLocked };
         }
 
 

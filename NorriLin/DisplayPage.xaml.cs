@@ -21,16 +21,16 @@ namespace NorriLin
         /// </summary>
         private async void loadsite()
         {
-            CWClass Cl = new CWClass();
+            CWClass cwClass = new CWClass();
 
             try
             {
-                var re = await Cl.ApplicationdataGetAsync();
+                var config = await cwClass.ApplicationdataGetAsync();
                 // Whitespace around the stored address is removed before it becomes the page
                 // source.
-                Webview1.Source= re.BaseSiteAddress.Trim();
+                Webview1.Source= config.BaseSiteAddress.Trim();
             }
-            catch (Exception Ex)
+            catch (Exception)
             {
                 await DisplayAlert("Error..!", "Please Check Internet Connection...!", "Close");
             }
